@@ -70,7 +70,7 @@ namespace UnityEngine
 			{
 				if (value)
 					Enable(script);
-				else if (script.awoken)
+				else
 					script.Send("OnDisable");
 			}
 		}
