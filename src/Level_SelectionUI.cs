@@ -186,6 +186,7 @@ public class Level_SelectionUI : MonoBehaviour
     public void Level5()
     {
         UnityEngine.SceneManagement.SceneManager.LoadScene("Lake_Levels5");
+        loadingPopup.SetActive(true);
     }
     public void Level6()
     {
