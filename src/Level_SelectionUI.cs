@@ -99,16 +99,12 @@ public class Level_SelectionUI : MonoBehaviour
     {
         // Key per mission, e.g. "Mission2Levels". The default of 1 keeps the first level open when
         // nothing is saved.
-        int levelAvaialble = PlayerPrefs.GetInt("Mission" + selectedMission + "Levels", 1);
-        return levelAvaialble;
+        return PlayerPrefs.GetInt("Mission" + selectedMission + "Levels", 1);
     }
     public void ButtonClicked(int levelNO)
     {
-        int levelPos = levelNO;
         // Click_Animal takes a 0-based position: level 1 becomes 0.
-        levelPos--;
-
-        gameObject.GetComponent<Animal_Selection_Handler>().Click_Animal(levelPos);
+        gameObject.GetComponent<Animal_Selection_Handler>().Click_Animal(levelNO - 1);
 
         StartCoroutine(butttonClick(levelNO));
     }
