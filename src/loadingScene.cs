@@ -68,10 +68,10 @@ public class loadingScene : MonoBehaviour {
 	void startnextScene()
 	{
 		if (isGamePlay) {
-			ref_Loading_Sync = SceneManager.LoadSceneAsync (string.Empty + next_Scene);	
+			ref_Loading_Sync = SceneManager.LoadSceneAsync (next_Scene);	
 		} else {
 			// selected_Mission is 1-based: mission 1 loads ref_sceneList[0].
-			ref_Loading_Sync = SceneManager.LoadSceneAsync (string.Empty + ref_sceneList[Singleton<Game_Controller>.Instance.selected_Mission -1]);
+			ref_Loading_Sync = SceneManager.LoadSceneAsync (ref_sceneList[Singleton<Game_Controller>.Instance.selected_Mission -1]);
 		}
 		canLoad = true;
 	}
